@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class CPanelButtons : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	public void ShowPanelMenu() {
+		gameObject.SetActive (true);
+	}
+	
+	public void HidePanelMenu() {
+		gameObject.SetActive (false);
+	}
+}
