@@ -1,0 +1,5 @@
+public enum Music { menumusic, gamemusic }
+
+public class MusicEffect : AudioEffect<Music>
+{
+}

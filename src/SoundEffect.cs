@@ -1,0 +1,5 @@
+public enum Sound { button }
+
+public class SoundEffect : AudioEffect<Sound>
+{
+}
