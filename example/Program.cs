@@ -74,14 +74,14 @@ var result = CResultManager.Instance;
 result.ShowResulManagerBox (true, 3);
 Social.localUser.Authenticate (success => { });
 Scenes.Run (1f);
-Console.WriteLine ("result panel: shown " + result.PanelResult.activeSelf + ", pause button shown " + result.ButtonPauseGame.gameObject.activeSelf + ", banner " + result.ImageLevelCompleteText.sprite.name + " at y " + result.ImageLevelCompleteText.rectTransform.position.y + ", stars " + Shown (result.ImageStar1.gameObject, result.ImageStar2.gameObject, result.ImageStar3.gameObject) + " playing " + result.ImageStar3.GetComponent<Animator> ().state + ", end canvas " + result.endGirlCanvas.activeSelf);
+Console.WriteLine ("result panel: shown " + result.PanelResult.activeSelf + ", pause button shown " + result.ButtonPauseGame.gameObject.activeSelf + ", banner " + result.ImageLevelCompleteText.sprite.name + " at y " + result.ImageLevelCompleteText.rectTransform.position.y + ", stars " + Scenes.Shown (result.ImageStar1.gameObject, result.ImageStar2.gameObject, result.ImageStar3.gameObject) + " playing " + result.ImageStar3.GetComponent<Animator> ().state + ", end canvas " + result.endGirlCanvas.activeSelf);
 result.ButtonAchievements_Pressed ();
 Console.WriteLine ("achievements button shown " + result.ButtonGoogleAchievements.gameObject.activeSelf + ", opened " + Social.achievementsShown);
 
 var candy = CCandyResultManager.Instance;
 candy.ShowResulManagerBox (false, 2, 2500);
 Scenes.Run (1.5f);
-Console.WriteLine ("win popup: target " + candy.TargetNumberText.text + ", \"" + candy.LevelText.text + "\", score " + candy.ScoreNumberText.text + ", tack shown " + candy.targetIconTack.activeSelf + ", confetti " + candy.Confetti.activeSelf + ", stars " + Shown (candy.Star1, candy.Star2, candy.Star3) + ", focus " + EventSystem.current.currentSelectedGameObject.name);
+Console.WriteLine ("win popup: target " + candy.TargetNumberText.text + ", \"" + candy.LevelText.text + "\", score " + candy.ScoreNumberText.text + ", tack shown " + candy.targetIconTack.activeSelf + ", confetti " + candy.Confetti.activeSelf + ", stars " + Scenes.Shown (candy.Star1, candy.Star2, candy.Star3) + ", focus " + EventSystem.current.currentSelectedGameObject.name);
 
 GameGUI.globalLevel = 79;
 candy.ButtonNextLevel_Pressed ();
@@ -91,9 +91,3 @@ Console.WriteLine ("read back: music muted " + MusicEffect.isMute + ", sound mut
 CPauseMenu.Instance.LevelListButton_Press ();
 Scenes.Run (1f);
 Console.WriteLine ("level list: scene " + SceneManager.GetActiveScene ().name + ", menu music playing " + MusicEffect.instance.source.isPlaying + " (music muted " + MusicEffect.isMute + ")");
-
-
-static int Shown (params GameObject[] objects)
-{
-	return objects.Count (o => o.activeSelf);
-}

@@ -1,6 +1,7 @@
 // The engine's part for the game's scenes: builds each from the game's classes, wired as its scene
 // would wire them. Program runs them on the engine stand-in; the tests build the same scenes.
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -19,6 +20,12 @@ public static class Scenes
 	{
 		for (int i = 0; i < (int)(seconds * 50f + 0.5f); i++)
 			Host.Frame (0.02f);
+	}
+
+	/// <summary>How many of the objects are active.</summary>
+	public static int Shown (params GameObject[] objects)
+	{
+		return objects.Count (o => o.activeSelf);
 	}
 
 	public static void BuildGameScene ()

@@ -34,9 +34,9 @@ public class Jobs
 
 	static string Scene { get { return SceneManager.GetActiveScene ().name; } }
 
-	static int Shown (params GameObject[] objects)
+	static Sprite[] ButtonSprites (CPauseMenu pause)
 	{
-		return objects.Count (o => o.activeSelf);
+		return new[] { pause.MusicButton, pause.AudioButton, pause.timerButton }.Select (b => b.image.sprite).ToArray ();
 	}
 
 	/// <summary>Reload loads a new scene, whose manager's level list then loads "LevelsScene".</summary>
@@ -201,7 +201,7 @@ public class Jobs
 		Load ("GameScene");
 		var pause = CPauseMenu.Instance;
 		Assert.Equal ("Level 3-5", pause.LevelText.text);
-		Assert.Equal (new[] { pause.sprMusicOff, pause.sprAudioOn, pause.sprTimerOff }, new[] { pause.MusicButton, pause.AudioButton, pause.timerButton }.Select (b => b.image.sprite));
+		Assert.Equal (new[] { pause.sprMusicOff, pause.sprAudioOn, pause.sprTimerOff }, ButtonSprites (pause));
 		Assert.False (pause.zzTimer.activeSelf);
 		Key (KeyCode.Menu);
 		Assert.True (GameGUI.gamePaused && pause.PanelButtons.activeSelf);
@@ -221,7 +221,7 @@ public class Jobs
 		pause.HideTimerButton_Press ();
 		pause.MusicButton_Press ();
 		pause.AudioButton_Press ();
-		Assert.Equal (new[] { pause.sprMusicOff, pause.sprAudioOff, pause.sprTimerOff }, new[] { pause.MusicButton, pause.AudioButton, pause.timerButton }.Select (b => b.image.sprite));
+		Assert.Equal (new[] { pause.sprMusicOff, pause.sprAudioOff, pause.sprTimerOff }, ButtonSprites (pause));
 		Assert.False (pause.zzTimer.activeSelf || MusicEffect.instance.source.isPlaying);
 		Assert.Equal (new[] { 0, 1, 1 }, new[] { "timerStateOn", "MusicOn", "SoundOn" }.Select (k => PlayerPrefs.GetInt (k, -1)));
 		pause.MusicButton_Press ();
@@ -313,11 +313,11 @@ public class Jobs
 		Assert.True (candy.targetIconTack.activeSelf && candy.WinPopup.activeSelf && candy.Confetti.activeSelf);
 		Assert.Same (candy.ButtonNext.gameObject, EventSystem.current.currentSelectedGameObject);
 		Host.Frame (0.6f);
-		Assert.Equal (1, Shown (candy.Star1, candy.Star2, candy.Star3));
+		Assert.Equal (1, Scenes.Shown (candy.Star1, candy.Star2, candy.Star3));
 		Host.Frame (0.4f);
-		Assert.Equal (2, Shown (candy.Star1, candy.Star2, candy.Star3));
+		Assert.Equal (2, Scenes.Shown (candy.Star1, candy.Star2, candy.Star3));
 		Host.Frame (0.5f);
-		Assert.Equal (3, Shown (candy.Star1, candy.Star2, candy.Star3));
+		Assert.Equal (3, Scenes.Shown (candy.Star1, candy.Star2, candy.Star3));
 		candy.HideResulManagerBox ();
 		Assert.False (candy.WinPopup.activeSelf);
 		ReloadThenLevelList (candy, m => m.ButtonReload_Pressed (), m => m.ButtonLevelList_Pressed ());
@@ -334,7 +334,7 @@ public class Jobs
 		Scenes.Run (2f);
 		candy.ShowResulManagerBox (false, 3, 0);
 		Host.Frame (0.55f);
-		Assert.Equal (0, Shown (result.ImageStar1.gameObject, result.ImageStar2.gameObject, result.ImageStar3.gameObject, candy.Star1, candy.Star2, candy.Star3));
+		Assert.Equal (0, Scenes.Shown (result.ImageStar1.gameObject, result.ImageStar2.gameObject, result.ImageStar3.gameObject, candy.Star1, candy.Star2, candy.Star3));
 	}
 
 	[Fact]
